@@ -1,0 +1,11 @@
+namespace Gloss_Global
+{
+    /// <summary>
+    /// An empty class with no members.
+    /// </summary>
+    public class MyEnumStruct
+    {
+
+
+    }
+}
