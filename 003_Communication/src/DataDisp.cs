@@ -85,10 +85,9 @@ namespace Communication
                                     buff[i] = temp[i + j];
                                 }
                                 ProtocolAnalysis.ReciveDateAnalysis(buff);
-                                // Together with the loop's j++, this advances j by lenn+4, past
-                                // the end of the frame. The last line before the frame header is
-                                // pasted in here too.
-                                j += (lenn + 3);
+                                // j lands on the frame's last byte, so the loop's j++ goes on
+                                // at the byte after the frame.
+                                j += (lenn - 1);
                                 // TcpCenterBuff is only reset when the data ends exactly here.
                                 // Otherwise the old remainder survives unless a later branch
                                 // replaces it.

@@ -27,8 +27,6 @@ namespace Communication
             string model = Gloss_Global.EncodingConverter.ConvertMixedEncoding(temp);
             int index = model.IndexOf('(');
             string modelName = index >= 0 ? model.Substring(0, index) : model;
-            Gloss_Global.MyDelegateEvent.TrasferDataFromInstumenToUI(Gloss_Global.ProtocolType.ReturnInstrumentName, true, modelName);
-            
             // Text in the first parentheses, such as "Model(a,b,c)", supplies the comma-separated
             // InstrumentInfo. Without it, known model names map to fixed angle lists.
             string infostr = Regex.Match(model, @"\((.+?)\)").Groups[1].Value == "" ? "defect" : Regex.Match(model, @"\((.+?)\)").Groups[1].Value;
@@ -56,6 +54,8 @@ namespace Communication
             }
             else
                 Gloss_Global.FileGlobal.InstrumentInfo = infostr.Split(new char[] { ',' });
+            // Raised after InstrumentInfo is set, so the UI shows the angles of this meter.
+            Gloss_Global.MyDelegateEvent.TrasferDataFromInstumenToUI(Gloss_Global.ProtocolType.ReturnInstrumentName, true, modelName);
         }
         #endregion
         #region 执行命令的返回

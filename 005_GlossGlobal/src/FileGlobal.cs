@@ -44,6 +44,17 @@ namespace Gloss_Global
         pro_ReadNumberMCU_PC = 16,      //读取记录数MCU到PC
         pro_ReadCalibrationPC_MCU = 17,      //读取校验值PC到MCU
         pro_ReadCalibrationMCU_PC = 18,    //读取校验值MCU到PC
+
+        BatteryExit,            //退出
+        GetInstrumentName,      //获取仪器名称
+        SetCalibrationState,    //设置仪器进入校表状态
+        ClearCalibrationData,   //清除校表数据
+        DoMeasurement,          //开始下传储存的数据
+        GetMeasurementValue,    //停止下传
+        ClearMeasurementData,   //清除测量数据
+        GetDataNumbers,         //获取储存的数据数量
+        BatteryHandshake,       //退出应答
+        ReturnInstrumentName,   //仪器名称应答
     }
 
     public class FileGlobal

@@ -17,7 +17,7 @@ namespace Gloss_Global
         /// Raises the instrument-data event; exceptions from handlers are swallowed so a UI fault
         /// cannot break the caller.
         /// </summary>
-        public static void TrasferDataFromInstumenToUI(ProtocolType itype,bool isOk, object obj)
+        public static void TrasferDataFromInstumenToUI(ProtocolType itype,bool isOk, object obj = null)
         {
             try
             {
