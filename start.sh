@@ -3,7 +3,6 @@
 # port in the registry; stops the meter when the program ends. Arguments go to the meter stand-in:
 # its model name and readings, for example: ./start.sh WG60 -/55.2/- -/57.0/-
 cd "$(dirname "$0")"
-export MONO_IOMAP=all
 coproc METER { exec mono stubs/GlossMeter/bin/Debug/net48/GlossMeter.exe "$@"; }
 read -r port <&"${METER[0]}"
 echo "meter stand-in on $port"

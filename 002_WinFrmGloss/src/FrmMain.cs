@@ -552,7 +552,7 @@ namespace WinFrm_Gloss
             return data;
         }
 
-        void SaveFile(bool saveAs)
+        internal void SaveFile(bool saveAs)
         {
             string path = FileGlobal.openFilePath;
             if (saveAs || path == "")
