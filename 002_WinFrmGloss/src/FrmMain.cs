@@ -452,6 +452,31 @@ namespace WinFrm_Gloss
         }
 
         /// <summary>
+        /// Asks the three values of a tolerance or of the calibration; null when cancelled.
+        /// </summary>
+        static string[] AskAngles(string titleKey, string first, string second, string third, ToleranceInfo values)
+        {
+            return InputDialog.Ask(Caption(titleKey), AngleCaptions(first, second, third),
+                GlobalHelper.AllowNullToString(values.Degree20), GlobalHelper.AllowNullToString(values.Degree60), GlobalHelper.AllowNullToString(values.Degree85));
+        }
+
+        /// <summary>
+        /// Sets the three values from the texts and keeps them in the ini section; false, after the
+        /// prompt, on text that is not a number.
+        /// </summary>
+        static bool SetAngles(string[] texts, ToleranceInfo target, string section, string suffix)
+        {
+            double?[] values = ReadValues(texts, 0);
+            if (values == null)
+                return false;
+            target.Degree20 = values[0];
+            target.Degree60 = values[1];
+            target.Degree85 = values[2];
+            WriteAngles(section, suffix, values[0], values[1], values[2]);
+            return true;
+        }
+
+        /// <summary>
         /// Makes the sample the standard of the test grid and keeps it in the ini file; the
         /// window's handler of MyDelegateEvent.AddMPToUIGrd.
         /// </summary>
@@ -484,23 +509,15 @@ namespace WinFrm_Gloss
 
         void ToleranceSetting(object sender, EventArgs e)
         {
-            ToleranceInfo tolerance = FileGlobal.toleranceInfo;
-            string[] texts = InputDialog.Ask(Caption("Menu_ToleranceSetting"), AngleCaptions("Degree20_String", "Degree60_String", "Degree85_String"),
-                GlobalHelper.AllowNullToString(tolerance.Degree20), GlobalHelper.AllowNullToString(tolerance.Degree60), GlobalHelper.AllowNullToString(tolerance.Degree85));
+            string[] texts = AskAngles("Menu_ToleranceSetting", "Degree20_String", "Degree60_String", "Degree85_String", FileGlobal.toleranceInfo);
             if (texts != null)
                 SetTolerance(texts);
         }
 
         internal void SetTolerance(string[] texts)
         {
-            double?[] values = ReadValues(texts, 0);
-            if (values == null)
-                return;
-            FileGlobal.toleranceInfo.Degree20 = values[0];
-            FileGlobal.toleranceInfo.Degree60 = values[1];
-            FileGlobal.toleranceInfo.Degree85 = values[2];
-            WriteAngles("Tolerance", "", values[0], values[1], values[2]);
-            RefreshTestGrid();
+            if (SetAngles(texts, FileGlobal.toleranceInfo, "Tolerance", ""))
+                RefreshTestGrid();
         }
         #endregion
 
@@ -803,23 +820,16 @@ namespace WinFrm_Gloss
                 Prompt("PlsClickCalibrationToOpreate");
                 return;
             }
-            ToleranceInfo values = FileGlobal.CalibrationValues;
-            string[] texts = InputDialog.Ask(Caption("Menu_ModifyCalibrationValues"), AngleCaptions("CalibrationValue20_String", "CalibrationValue60_String", "CalibrationValue85_String"),
-                GlobalHelper.AllowNullToString(values.Degree20), GlobalHelper.AllowNullToString(values.Degree60), GlobalHelper.AllowNullToString(values.Degree85));
+            string[] texts = AskAngles("Menu_ModifyCalibrationValues", "CalibrationValue20_String", "CalibrationValue60_String", "CalibrationValue85_String", FileGlobal.CalibrationValues);
             if (texts != null)
                 WriteCalibration(texts);
         }
 
         internal void WriteCalibration(string[] texts)
         {
-            double?[] values = ReadValues(texts, 0);
-            if (values == null)
-                return;
-            FileGlobal.CalibrationValues.Degree20 = values[0];
-            FileGlobal.CalibrationValues.Degree60 = values[1];
-            FileGlobal.CalibrationValues.Degree85 = values[2];
-            WriteAngles("Calibration", "C", values[0], values[1], values[2]);
-            CommSendClass.SendOrderToInstrument(AssemblyProtocolPC.AssemblyModifyCalibrationValues(values[0], values[1], values[2]));
+            ToleranceInfo values = FileGlobal.CalibrationValues;
+            if (SetAngles(texts, values, "Calibration", "C"))
+                CommSendClass.SendOrderToInstrument(AssemblyProtocolPC.AssemblyModifyCalibrationValues(values.Degree20, values.Degree60, values.Degree85));
         }
         #endregion
     }

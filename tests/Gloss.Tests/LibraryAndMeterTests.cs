@@ -49,6 +49,11 @@ namespace Gloss.Tests
                 Assert.Equal(new[] { "C", "51.5" }, GridRow(form, 1).Skip(1).Take(2));
                 Assert.Contains("Degree20S=51.5", Ini);
 
+                string excel = Path.Combine(FileGlobal.StartupPath, "library.xls");
+                new ExportExcel().CreateStandardGrd(form.dgvStandard, excel);
+                using (FileStream file = File.OpenRead(excel))
+                    Assert.Equal("C", new NPOI.HSSF.UserModel.HSSFWorkbook(file).GetSheetAt(0).GetRow(2).GetCell(1).StringCellValue);
+
                 form.DeleteLibraryEntry(null, EventArgs.Empty);
                 Assert.Equal(new[] { "A" }, LibraryNames(form));
                 Assert.Equal(new[] { "A" }, StandardDAL.GetALL().Select(mp => mp.TempName));
