@@ -39,7 +39,7 @@ namespace WinFrm_Gloss
         internal readonly ToolStripStatusLabel lblState = new ToolStripStatusLabel();
         internal readonly ToolStripStatusLabel lblInstrument = new ToolStripStatusLabel();
         internal readonly Timer autoTimer = new Timer();
-        internal int autoLeft;
+        int autoLeft;
         MeasurementParameters[] library = new MeasurementParameters[0];
         string portName = "";
 
@@ -807,7 +807,7 @@ namespace WinFrm_Gloss
             tabs.SelectedTab = tabReceived;
         }
 
-        internal void ClearInstrumentData(object sender, EventArgs e)
+        void ClearInstrumentData(object sender, EventArgs e)
         {
             if (Ask(Caption("MakeSureDelete_String"), MessageBoxButtons.YesNo) == DialogResult.Yes)
                 SendOrder(ProtocolType.ClearMeasurementData);
