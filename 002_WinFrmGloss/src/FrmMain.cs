@@ -315,7 +315,7 @@ namespace WinFrm_Gloss
         /// Fills the test grid and the chart from the list: row 0 the titles, row 1 the standard
         /// with the tolerances in the gap columns, then a row a test with its gaps and result.
         /// </summary>
-        internal void RefreshTestGrid()
+        void RefreshTestGrid()
         {
             string[] titles = { "SerialNumber_Grid", "Name_Grid", "Degree20_Grid", "Degree60_Grid", "Degree85_Grid", "DegreeGap20_Grid", "DegreeGap60_Grid", "DegreeGap85_Grid", "Result_Grid", "DataAndTime_Grid" };
             grdTest.Cols = titles.Length;
