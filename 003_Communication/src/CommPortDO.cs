@@ -128,19 +128,20 @@ namespace Communication
             Open();
             TimeCom = new System.Timers.Timer();
             TimeCom.Elapsed += new System.Timers.ElapsedEventHandler(ReadTime);
-            // The timer handler disables the timer while it runs, so with a 1 ms interval the
-            // polls do not overlap.
+            // The timer fires once per start, and the handler starts it again when it is done, so
+            // with a 1 ms interval the polls do not overlap.
+            TimeCom.AutoReset = false;
             TimeCom.Interval = 1;
             TimeCom.Enabled = true;
         }
         #endregion
         #region  对结构体参数的赋值
         /// <summary>
-        /// The DCB is passed by value, so these changes modify a copy and never reach the dcb in
-        /// Open. Mask widths are 2 bits at offsets 4 and 12, 17 bits at offset 15, and 1 bit
-        /// elsewhere. Example: whichFlag 12 clears bits 12 and 13.
+        /// Sets one field of the dcb's flags, which Open then hands to SetCommState. Mask widths
+        /// are 2 bits at offsets 4 and 12, 17 bits at offset 15, and 1 bit elsewhere. Example:
+        /// whichFlag 12 clears bits 12 and 13.
         /// </summary>
-        internal void SetDcbFlag(int whichFlag, int setting, DCB dcb)
+        internal void SetDcbFlag(int whichFlag, int setting, ref DCB dcb)
         {
             //该字段参数设置
             setting = setting << whichFlag;
@@ -195,25 +196,25 @@ namespace Communication
 
             dcb.DCBlength = Marshal.SizeOf(dcb);
             dcb.BaudRate = BaudRate; // 波特率
-            // This zeroes every flag bit, including fBinary (bit 0). This is the value
-            // SetCommState receives.
+            // Every flag bit starts at 0; the SetDcbFlag calls below set fBinary (bit 0) and the
+            // others that SetCommState receives.
             dcb.flags = 0;          // 初始化flags,所以的标志位都是从0开始
             dcb.ByteSize = ByteSize;    // 字节大小
             dcb.StopBits = StopBits;  // 停止位
             dcb.Parity = Parity;      // 奇偶校验
             //-----------以下这些值很少改变------
-            this.SetDcbFlag(0, 1, dcb);
-            this.SetDcbFlag(1, Parity == 0 ? 0 : 1, dcb);
-            this.SetDcbFlag(2, 0, dcb);
-            this.SetDcbFlag(3, 0, dcb);
-            this.SetDcbFlag(4, 0, dcb);
-            this.SetDcbFlag(6, 0, dcb);
-            this.SetDcbFlag(9, 1, dcb);
-            this.SetDcbFlag(8, 0, dcb);
-            this.SetDcbFlag(10, 0, dcb);
-            this.SetDcbFlag(11, 0, dcb);
-            this.SetDcbFlag(12, 0, dcb);
-            this.SetDcbFlag(14, 0, dcb);
+            this.SetDcbFlag(0, 1, ref dcb);
+            this.SetDcbFlag(1, Parity == 0 ? 0 : 1, ref dcb);
+            this.SetDcbFlag(2, 0, ref dcb);
+            this.SetDcbFlag(3, 0, ref dcb);
+            this.SetDcbFlag(4, 0, ref dcb);
+            this.SetDcbFlag(6, 0, ref dcb);
+            this.SetDcbFlag(9, 1, ref dcb);
+            this.SetDcbFlag(8, 0, ref dcb);
+            this.SetDcbFlag(10, 0, ref dcb);
+            this.SetDcbFlag(11, 0, ref dcb);
+            this.SetDcbFlag(12, 0, ref dcb);
+            this.SetDcbFlag(14, 0, ref dcb);
 
             dcb.wReserved = 0;                  //该字段为保留字段。此值必须为0
             dcb.XonLim = 0;                     //XON空间占用最小字节
@@ -228,6 +229,9 @@ namespace Communication
             bool b = SetCommState(hComm, ref dcb);
             if(!b)
             {
+                // The handle is released, so the port is free for the next Open.
+                CloseHandle(hComm);
+                hComm = INVALID_HANDLE_VALUE;
                 throw new System.ApplicationException("串口被占用或没有找到！");
             }
             // This is only set after SetCommState succeeds. Either earlier failure throws and
@@ -243,6 +247,7 @@ namespace Communication
             if (hComm != INVALID_HANDLE_VALUE)
             {
                 CloseHandle(hComm);
+                hComm = INVALID_HANDLE_VALUE;
             }
             Opened = false;
         }
@@ -311,6 +316,7 @@ namespace Communication
                     // On a write failure the handle is closed and Opened is cleared before
                     // throwing. The caller must reopen the port.
                     CloseHandle(hComm);
+                    hComm = INVALID_HANDLE_VALUE;
                     Opened = false;
                     throw new System.Exception("串口异常");
                 }

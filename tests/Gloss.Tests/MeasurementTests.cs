@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Drawing.Printing;
 using Communication;
 using Gloss_Global;
@@ -16,6 +17,17 @@ namespace Gloss.Tests
     /// <summary>The jobs of the measurement tab, through the main window.</summary>
     public class MeasurementTests
     {
+        /// <summary>Where Windows records the meter's USB serial device.</summary>
+        const string UsbKey = @"SYSTEM\CurrentControlSet\Enum\USB\" + FileGlobal.Vid_Pid;
+
+        [DllImport("libc")] static extern int readlink(string path, byte[] buffer, int size);
+
+        /// <summary>Whether this process holds the file open.</summary>
+        static bool HeldOpen(string path)
+        {
+            byte[] target = new byte[4096];
+            return Directory.GetFileSystemEntries("/proc/self/fd").Any(fd => readlink(fd, target, target.Length) == path.Length && System.Text.Encoding.UTF8.GetString(target, 0, path.Length) == path);
+        }
 
         void Measure(params byte[] values)
         {
@@ -27,10 +39,9 @@ namespace Gloss.Tests
         {
             Run(form =>
             {
-                const string key = @"SYSTEM\CurrentControlSet\Enum\USB\" + FileGlobal.Vid_Pid + @"\0001\Device Parameters";
                 using (Pty meter = new Pty())
                 {
-                    using (RegistryKey parameters = Registry.LocalMachine.CreateSubKey(key))
+                    using (RegistryKey parameters = Registry.LocalMachine.CreateSubKey(UsbKey + @"\0001\Device Parameters"))
                         parameters.SetValue("PortName", meter.Slave);
                     try
                     {
@@ -51,7 +62,7 @@ namespace Gloss.Tests
                     }
                     finally
                     {
-                        Registry.LocalMachine.DeleteSubKeyTree(@"SYSTEM\CurrentControlSet\Enum\USB\" + FileGlobal.Vid_Pid, false);
+                        Registry.LocalMachine.DeleteSubKeyTree(UsbKey, false);
                     }
                 }
             });
@@ -63,6 +74,21 @@ namespace Gloss.Tests
             Run(form =>
             {
                 Assert.Equal(Text("PortsError_Prompt"), form.lblState.Text);
+
+                string notAPort = Path.Combine(FileGlobal.StartupPath, "not-a-port");
+                File.WriteAllText(notAPort, "");
+                using (RegistryKey parameters = Registry.LocalMachine.CreateSubKey(UsbKey + @"\0001\Device Parameters"))
+                    parameters.SetValue("PortName", notAPort);
+                try
+                {
+                    form.Connect();
+                    Assert.Equal(Text("PortConnectFail"), form.lblState.Text);
+                    Assert.False(HeldOpen(notAPort));
+                }
+                finally
+                {
+                    Registry.LocalMachine.DeleteSubKeyTree(UsbKey, false);
+                }
 
                 FileGlobal.PcConnectionSuccessfulFlag = true;
                 CommGlobal.cpdq = null;
