@@ -21,10 +21,16 @@ namespace WinFrm_Gloss
         /// the workbook is rejected.
         /// </summary>
         IWorkbook workBook;
+        /// <summary>
+        /// The one centred style that every written cell shares; a workbook holds only about 4000
+        /// styles.
+        /// </summary>
+        ICellStyle cellStyle;
 
         public ExportExcel()
         {
              workBook = new HSSFWorkbook();   
+             cellStyle = getTitle(15, 15);
         }
 
         public void CreateTestGrd(AxVSFlexGrid grd, string filePath)
@@ -78,9 +84,8 @@ namespace WinFrm_Gloss
                     var row = sheet.CreateRow(i + 1);
                     for (int j = 0; j < dgv.Columns.Count; j++)
                     {
-                        // Only the first cell is checked for null, so a null in any later column
-                        // of a row makes ToString throw.
-                        WriteCell(j, row, dgv.Rows[i].Cells[j].Value.ToString());
+                        // An empty later cell is written as an empty cell.
+                        WriteCell(j, row, dgv.Rows[i].Cells[j].Value?.ToString());
                     }
                 }
                 else
@@ -132,14 +137,14 @@ namespace WinFrm_Gloss
         void WriteCell(int i, IRow row, string note)
         {
             ICell cell = row.CreateCell(i);
-            cell.CellStyle = getTitle(15, 15);
+            cell.CellStyle = cellStyle;
             cell.SetCellValue(note);
         }
 
         ICellStyle getTitle(short x, short y)
         {
-            // Every call makes a new style and font in the workbook, so each written cell adds one
-            // of each.
+            // Every call makes a new style and font in the workbook, so it is called once per
+            // workbook.
             var style = workBook.CreateCellStyle();
             //水平对齐   
             style.Alignment = HorizontalAlignment.Center;

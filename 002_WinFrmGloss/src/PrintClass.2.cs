@@ -38,7 +38,7 @@ namespace WinFrm_Gloss
         int rowgap = 30;
         int leftmargin = 50;
         int rightmargin = 50;
-        private static Boolean PageScape = false;
+        private Boolean PageScape = false;
         private List<string[]> dataLst;
         int printType = 0;
         int currentpageindex = 0;
@@ -71,15 +71,15 @@ namespace WinFrm_Gloss
             {
                 this.rowcount = dataLst.Count;
             }
-            // This orientation is applied only when PageS is not negative. print() later sets
-            // Landscape from the static PageScape before showing the preview, so that value is
-            // what the preview uses.
+            // This orientation is applied only when PageS is not negative. PageScape keeps the
+            // orientation the document has then, and print() applies it before the preview.
             if (PageSheet >= 0)
             {
                 if (lendscape == true)
                     printdocument.DefaultPageSettings.Landscape = lendscape;
                 else printdocument.DefaultPageSettings.Landscape = lendscape; 
             }
+            PageScape = printdocument.DefaultPageSettings.Landscape;
             pagesetupdialog.Document = printdocument;
             // Every page of both preview and real printing comes through this handler. That is why
             // the paging fields are reset after the last page.
@@ -89,7 +89,7 @@ namespace WinFrm_Gloss
 
         /// <summary>
         /// Shows the printer choice dialog and prints straight away on OK. Any exception from the
-        /// dialog or from printing ends in the empty catch, and no message is shown.
+        /// dialog or from printing is rethrown with a "printer error." prefix, as print() does.
         /// </summary>
         public void PrintSetting()
         {
@@ -102,8 +102,9 @@ namespace WinFrm_Gloss
                     printdocument.Print();
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                throw new Exception("printer error." + ex.Message);
             }
         }
         /*根据所选纸张大小进行纸张设置*/
@@ -240,8 +241,9 @@ namespace WinFrm_Gloss
             }
         }
         /// <summary>
-        /// Renders one page of the test table. The first page holds rows 0 to 28 under the title
-        /// and info block, and each later page holds 35 rows.
+        /// Renders one page of the test table. The first page holds the rows that fit above the
+        /// bottom margin under the title and info block, 0 to 27 on A4, and each later page the
+        /// rows that fit under the top margin, 34 on A4.
         /// </summary>
         private void PrintTestDataLst(PrintPageEventArgs e)
         {
@@ -249,46 +251,48 @@ namespace WinFrm_Gloss
             // the Page_Size values.
             this.PrintPageHeight = e.PageBounds.Height;   //获取纸张的宽度和长度,cUSTOM PAPER 
             this.PrintPageWidth = e.PageBounds.Width;
+            int firstrows = (PrintPageHeight - buttommargin - topmargin - titlesize - 40 - rowgap * 4) / rowgap;
+            int pagerows = (PrintPageHeight - buttommargin - topmargin) / rowgap;
             if (currentpageindex == 0) this.pagerowcount = 30;
             else if (currentpageindex > 0) this.pagerowcount = 35;
-            // Page count is one first page of 29 rows plus ceiling((rowcount - 29) / 35). For
-            // example, 100 rows give 71 / 35 = 2, plus 1 for the first page, plus 1 for the
-            // remainder of 1, which makes 4 pages: 29 + 35 + 35 + 1. With 29 rows or fewer, the
-            // negative C# remainder adds nothing, so one page results.
-            if (rowcount > 29)
+            // Page count is one first page of firstrows rows plus ceiling((rowcount - firstrows) /
+            // pagerows). For example on A4, 100 rows give 72 / 34 = 2, plus 1 for the first page,
+            // plus 1 for the remainder of 4, which makes 4 pages: 28 + 34 + 34 + 4. With firstrows
+            // rows or fewer, the negative C# remainder adds nothing, so one page results.
+            if (rowcount > firstrows)
             {
-                pagecount = (rowcount - 29) / 35 + 1;
+                pagecount = (rowcount - firstrows) / pagerows + 1;
             }
-            if ((rowcount - 29) % 35 > 0) pagecount++;
+            if ((rowcount - firstrows) % pagerows > 0) pagecount++;
             if (currentpageindex == 0)
             {
                 startrow = 0;
             }
             else if (currentpageindex > 0)
             {
-                // Page n (n >= 1) starts after the 29 first-page rows and n - 1 full pages of 35.
-                // For example, page 2 starts at row 29 + 35 = 64.
-                startrow = 29 + (currentpageindex - 1) * 35;
+                // Page n (n >= 1) starts after the firstrows first-page rows and n - 1 full pages
+                // of pagerows. For example on A4, page 2 starts at row 28 + 34 = 62.
+                startrow = firstrows + (currentpageindex - 1) * pagerows;
             }
-            if (rowcount > 29)
+            if (rowcount > firstrows)
             {
                 if (currentpageindex == 0)
                 {
-                    endrow = 29;
+                    endrow = firstrows;
                 }
                 else
                 {
-                    // The last page stops at rowcount. Earlier pages stop 35 rows past their
+                    // The last page stops at rowcount. Earlier pages stop pagerows rows past their
                     // start.
-                    endrow = currentpageindex == pagecount - 1 ? rowcount : 29 + currentpageindex * 35;
+                    endrow = currentpageindex == pagecount - 1 ? rowcount : firstrows + currentpageindex * pagerows;
                 }
             }
             else
                 endrow = dataLst.Count;
             int rows = endrow - startrow;
             // On the first page the frame height counts one extra band for the column headings.
-            // Data row 0 sits in the heading's second band, so 29 rows plus the heading make 30
-            // bands.
+            // Data row 0 sits in the heading's second band, so on A4 28 rows plus the heading make
+            // 29 bands.
             if (currentpageindex == 0) rows++;
             int ypos = this.topmargin;
             // Fixed column widths: serial 33, name 104, six angle and difference columns of 66,
@@ -545,37 +549,39 @@ namespace WinFrm_Gloss
 
         /// <summary>
         /// Renders one page of the receive table with seven columns: serial, type, name, three
-        /// angles and date. It uses the same 29 / 35 paging as the test table, but the first page
-        /// has no row sharing the heading band.
+        /// angles and date. It uses the same page-height paging as the test table, but the first
+        /// page has no row sharing the heading band.
         /// </summary>
         private void PrintReciveDataLst(PrintPageEventArgs e)
         {
             this.PrintPageHeight = e.PageBounds.Height;   //获取纸张的宽度和长度,cUSTOM PAPER 
             this.PrintPageWidth = e.PageBounds.Width;
+            int firstrows = (PrintPageHeight - buttommargin - topmargin - titlesize - 40 - rowgap * 4) / rowgap;
+            int pagerows = (PrintPageHeight - buttommargin - topmargin) / rowgap;
             if (currentpageindex == 0) this.pagerowcount = 30;
             else if (currentpageindex > 0) this.pagerowcount = 35;
-            if (rowcount > 29)
+            if (rowcount > firstrows)
             {
-                pagecount = (rowcount - 29) / 35 + 1;
+                pagecount = (rowcount - firstrows) / pagerows + 1;
             }
-            if ((rowcount - 29) % 35 > 0) pagecount++;
+            if ((rowcount - firstrows) % pagerows > 0) pagecount++;
             if (currentpageindex == 0)
             {
                 startrow = 0;
             }
             else if (currentpageindex > 0)
             {
-                startrow = 29 + (currentpageindex - 1) * 35;
+                startrow = firstrows + (currentpageindex - 1) * pagerows;
             }
-            if (rowcount > 29)
+            if (rowcount > firstrows)
             {
                 if (currentpageindex == 0)
                 {
-                    endrow = 29;
+                    endrow = firstrows;
                 }
                 else
                 {
-                    endrow = currentpageindex == pagecount - 1 ? rowcount : 29 + currentpageindex * 35;
+                    endrow = currentpageindex == pagecount - 1 ? rowcount : firstrows + currentpageindex * pagerows;
                 }
             }
             else
@@ -756,12 +762,12 @@ namespace WinFrm_Gloss
 
         /// <summary>
         /// Draws one 1.3-wide rule in LineColor, which all table rules share. A new Pen is created
-        /// on each call.
+        /// and released on each call.
         /// </summary>
         private void drawline(Point sp, Point ep, Graphics gp, int n)//绘画检行下划线 
         {
-            Pen pen = new Pen(LineColor, 1.3f);
-            gp.DrawLine(pen, sp, ep);
+            using (Pen pen = new Pen(LineColor, 1.3f))
+                gp.DrawLine(pen, sp, ep);
         }
         private void drawrectangle(Brush ColorB, Point P1, Point P2, Graphics gp)
         {
@@ -778,11 +784,11 @@ namespace WinFrm_Gloss
         public void print()
         {
             string PaperName = Page_Size(PageSheet);
-            PageSettings PST = new PageSettings();
+            PageSettings PST = printdocument.DefaultPageSettings;
             foreach (PaperSize Papersize in printdocument.PrinterSettings.PaperSizes)
             {
-                // Names must match the driver's strings exactly. If no size matches, PST keeps its
-                // default paper.
+                // Names must match the driver's strings exactly. If no size matches, the document
+                // keeps its paper.
                 if (PaperName == Papersize.PaperName)
                 {
                     PST.PaperSize = Papersize;
@@ -790,8 +796,7 @@ namespace WinFrm_Gloss
             }
             try
             {
-                // Orientation is taken from the static PageScape, which is shared by all
-                // instances, and replaces the constructor's choice.
+                // Orientation is taken from PageScape, the constructor's choice.
                 printdocument.DefaultPageSettings.Landscape = PageScape;
                 pagesetupdialog.Document = printdocument;
                 printpreviewdialog.WindowState = FormWindowState.Maximized;

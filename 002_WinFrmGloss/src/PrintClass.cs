@@ -39,10 +39,9 @@ namespace WinFrm_Gloss
         int leftmargin = 50;
         int rightmargin = 50;
         /// <summary>
-        /// Because this is static, one value is shared by every instance. print() applies it as the
-        /// orientation.
+        /// The orientation that the constructor leaves on the document; print() applies it.
         /// </summary>
-        static bool PageScape = false;//预设打印方向
+        bool PageScape = false;//预设打印方向
         System.Drawing.Font titlefont = new System.Drawing.Font("arial", 14);
         System.Drawing.Font font = new System.Drawing.Font("arial", 10);
         System.Drawing.Brush brush = new SolidBrush(Color.Black);
@@ -100,6 +99,7 @@ namespace WinFrm_Gloss
                     printdocument.DefaultPageSettings.Landscape = lendscape;
                 }
             }
+            PageScape = printdocument.DefaultPageSettings.Landscape;
 
             pagesetupdialog.Document = printdocument;
 
@@ -114,8 +114,7 @@ namespace WinFrm_Gloss
         public void PrintSetting()
         {
             // Lets the user choose a printer and prints at once on OK; cancelling prints nothing.
-            // Any exception from the dialog or the print run is caught and dropped, so the caller
-            // sees no failure.
+            // A failure of the dialog or the print run comes back as print() reports it.
             try
             {
                 printDialog = new System.Windows.Forms.PrintDialog();
@@ -127,7 +126,10 @@ namespace WinFrm_Gloss
                     printdocument.Print();
                 }
             }
-            catch { }
+            catch (Exception exp)
+            {
+                throw new Exception("printer error." + exp.Message);
+            }
         }
 
         /// <summary>
@@ -259,26 +261,31 @@ namespace WinFrm_Gloss
         private void PrintTestDataLst(PrintPageEventArgs e)
         {
             // Width and height come from the printer's page every time. Landscape or a different
-            // paper therefore moves the right border and the centred title, while the fixed column
-            // widths below stay the same.
+            // paper therefore moves the right border and the centred title, and changes how many
+            // records fit on a page, while the fixed column widths below stay the same.
             PrintPageHeight = e.PageBounds.Height;
             PrintPageWidth = e.PageBounds.Width;
+            // Records that fit above the bottom margin: on the first page under the title, the
+            // three information rows and the column titles, on later pages under the top margin.
+            // On A4 portrait (1169 high) that is 28, then 34.
+            int firstrows = (PrintPageHeight - buttommargin - topmargin - titlesize - 40 - rowgap * 4) / rowgap;
+            int pagerows = (PrintPageHeight - buttommargin - topmargin) / rowgap;
             if (currentpageindex == 0)
                 pagerowcount = 30;
             else if (currentpageindex > 0)
                 pagerowcount = 35;
 
-            if (rowcount > 29)
+            if (rowcount > firstrows)
             {
-                // Page count: the first page takes 29 records and every later page takes 35. For
-                // 100 records, (100 - 29) / 35 + 1 = 3, and the check below adds a fourth page
-                // because 71 % 35 = 1 leaves record 99 over.
-                pagecount = (rowcount - 29) / 35 + 1;
+                // Page count: the first page takes firstrows records and every later page takes
+                // pagerows. On A4, for 100 records, (100 - 28) / 34 + 1 = 3, and the check below
+                // adds a fourth page because 72 % 34 = 4 leaves records 96 to 99 over.
+                pagecount = (rowcount - firstrows) / pagerows + 1;
             }
-            // With 29 records or fewer, rowcount - 29 is zero or negative, and C# % keeps the sign
-            // of the dividend, so no page is added here. pagecount then stays 0 and the first page
-            // is also the last.
-            if (((rowcount - 29) % 35) > 0)
+            // With firstrows records or fewer, rowcount - firstrows is zero or negative, and C# %
+            // keeps the sign of the dividend, so no page is added here. pagecount then stays 0 and
+            // the first page is also the last.
+            if (((rowcount - firstrows) % pagerows) > 0)
             {
                 pagecount += 1;
             }
@@ -290,21 +297,22 @@ namespace WinFrm_Gloss
             }
             else if (currentpageindex > 0)
             {
-                // Skips the records already placed on earlier pages: 29 on the first page and 35
-                // on each page after it. For page index 2 this gives 29 + 35 = 64.
-                startrow = 29 + (currentpageindex - 1) * 35;
+                // Skips the records already placed on earlier pages: firstrows on the first page
+                // and pagerows on each page after it. On A4, page index 2 gives 28 + 34 = 62.
+                startrow = firstrows + (currentpageindex - 1) * pagerows;
             }
-            if (rowcount > 29)
+            if (rowcount > firstrows)
             {
                 if (currentpageindex == 0)
                 {
-                    endrow = 29;
+                    endrow = firstrows;
                 }
                 else
                 {
-                    // Only the last page ends at rowcount; other pages end a full 35 records
-                    // later. With 100 records, page 2 covers 64 to 99 and page 3 covers 99 to 100.
-                    endrow = currentpageindex == (pagecount - 1) ? rowcount : ((29) + currentpageindex * 35);
+                    // Only the last page ends at rowcount; other pages end a full pagerows records
+                    // later. On A4, with 100 records, page 2 covers 62 to 96 and page 3 covers 96
+                    // to 100.
+                    endrow = currentpageindex == (pagecount - 1) ? rowcount : ((firstrows) + currentpageindex * pagerows);
                 }
             }
             else
@@ -317,8 +325,8 @@ namespace WinFrm_Gloss
 
             if (currentpageindex == 0)
             {
-                // The first page counts one more row for the column titles. 29 records plus the
-                // title row give 30 rows, which is 30 × 30 = 900 units of height.
+                // The first page counts one more row for the column titles. On A4, 28 records plus
+                // the title row give 29 rows, which is 29 × 30 = 870 units of height.
                 rowCounT += 1;
             }
 
@@ -404,7 +412,8 @@ namespace WinFrm_Gloss
                 e.Graphics.DrawString(Gloss_Global.FileGlobal.printInfo.ProductName_String, headerfont, brushHeaderFont, leng, y + celltopmargin);
 
                 // With the default margins and titlesize 16, the table starts at 60 + 16 + 10 + 10
-                // + 90 + 20 = 206 and its 30 rows end at 1106, inside an A4 height of 1169.
+                // + 90 + 20 = 206, and on A4 its 29 rows end at 1076, above the bottom margin at
+                // 1169 - 80 = 1089.
                 y += rowgap;
                 //import some global data
 
@@ -525,8 +534,8 @@ namespace WinFrm_Gloss
             }
             else if (currentpageindex > 0)
             {
-                // Later pages have no titles, and the grid starts right at the top margin. 35
-                // records take 35 × 30 = 1050 units and end at 1110 on a 1169-high A4 page.
+                // Later pages have no titles, and the grid starts right at the top margin. On A4, 34
+                // records take 34 × 30 = 1020 units and end at 1080, above the bottom margin.
                 drawline(new System.Drawing.Point(leftmargin, y), new System.Drawing.Point(PrintPageWidth - rightmargin, y), e.Graphics, 0);
                 drawline(new System.Drawing.Point(leftmargin, y + rowgap), new System.Drawing.Point((PrintPageWidth - rightmargin), y + rowgap), e.Graphics, 0);
                 drawline(new System.Drawing.Point(leftmargin, y), new System.Drawing.Point(leftmargin, y + rowgap * rowCounT), e.Graphics, 0);
@@ -601,24 +610,27 @@ namespace WinFrm_Gloss
         }
 
         /// <summary>
-        /// Uses the same paging as the test layout: 29 records on the first page, then 35 per page.
-        /// Here the title row holds no record, so every record gets its own row.
+        /// Uses the same paging as the test layout: as many records as fit above the bottom margin,
+        /// 28 on the first A4 page, then 34 per page. Here the title row holds no record, so every
+        /// record gets its own row.
         /// </summary>
         private void PrintReciveDataLst(PrintPageEventArgs e)
         {
             PrintPageHeight = e.PageBounds.Height;
             PrintPageWidth = e.PageBounds.Width;
+            int firstrows = (PrintPageHeight - buttommargin - topmargin - titlesize - 40 - rowgap * 4) / rowgap;
+            int pagerows = (PrintPageHeight - buttommargin - topmargin) / rowgap;
 
             if (currentpageindex == 0)
                 pagerowcount = 30;
             else if (currentpageindex > 0)
                 pagerowcount = 35;
 
-            if (rowcount > 29)
+            if (rowcount > firstrows)
             {
-                pagecount = (rowcount - 29) / 35 + 1;
+                pagecount = (rowcount - firstrows) / pagerows + 1;
             }
-            if (((rowcount - 29) % 35) > 0)
+            if (((rowcount - firstrows) % pagerows) > 0)
             {
                 pagecount += 1;
             }
@@ -630,17 +642,17 @@ namespace WinFrm_Gloss
             }
             else if (currentpageindex > 0)
             {
-                startrow = 29 + (currentpageindex - 1) * 35;
+                startrow = firstrows + (currentpageindex - 1) * pagerows;
             }
-            if (rowcount > 29)
+            if (rowcount > firstrows)
             {
                 if (currentpageindex == 0)
                 {
-                    endrow = 29;
+                    endrow = firstrows;
                 }
                 else
                 {
-                    endrow = currentpageindex == (pagecount - 1) ? rowcount : ((29) + currentpageindex * 35);
+                    endrow = currentpageindex == (pagecount - 1) ? rowcount : ((firstrows) + currentpageindex * pagerows);
                 }
             }
             else
@@ -853,8 +865,8 @@ namespace WinFrm_Gloss
         private void drawline(System.Drawing.Point sp, System.Drawing.Point ep, Graphics gp, int n)
         {
             // Every table line is drawn with a new pen of the same colour and a width of 1.3.
-            System.Drawing.Pen pen = new Pen(LineColor, 1.3f);
-            gp.DrawLine(pen, sp, ep);
+            using (System.Drawing.Pen pen = new Pen(LineColor, 1.3f))
+                gp.DrawLine(pen, sp, ep);
         }
 
         private void drawrectangle(System.Drawing.Brush ColorB, System.Drawing.Point P1, System.Drawing.Point P2, Graphics gp)
@@ -874,7 +886,7 @@ namespace WinFrm_Gloss
             // Page_Size also sets PrintPageWidth and PrintPageHeight, but the first rendered page
             // overwrites them.
             String PageSize = Page_Size(PageSheet);
-            PageSettings pagesettings = new PageSettings();
+            PageSettings pagesettings = printdocument.DefaultPageSettings;
 
             foreach (PaperSize size in printdocument.PrinterSettings.PaperSizes)
             {

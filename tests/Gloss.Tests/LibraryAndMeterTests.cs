@@ -50,9 +50,13 @@ namespace Gloss.Tests
                 Assert.Contains("Degree20S=51.5", Ini);
 
                 string excel = Path.Combine(FileGlobal.StartupPath, "library.xls");
+                form.dgvStandard.Rows[0].Cells[5].Value = null;
                 new ExportExcel().CreateStandardGrd(form.dgvStandard, excel);
                 using (FileStream file = File.OpenRead(excel))
-                    Assert.Equal("C", new NPOI.HSSF.UserModel.HSSFWorkbook(file).GetSheetAt(0).GetRow(2).GetCell(1).StringCellValue);
+                {
+                    var sheet = new NPOI.HSSF.UserModel.HSSFWorkbook(file).GetSheetAt(0);
+                    Assert.Equal(new[] { "C", "" }, new[] { sheet.GetRow(2).GetCell(1).StringCellValue, sheet.GetRow(1).GetCell(5).StringCellValue });
+                }
 
                 form.DeleteLibraryEntry(null, EventArgs.Empty);
                 Assert.Equal(new[] { "A" }, LibraryNames(form));

@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Drawing.Printing;
+using System.Windows.Forms;
 using Communication;
 using Gloss_Global;
 using Microsoft.Win32;
@@ -219,6 +221,10 @@ namespace Gloss.Tests
                     var sheet = new HSSFWorkbook(file).GetSheetAt(0);
                     Assert.Equal(new[] { "Standard", "Test" }, new[] { 1, 2 }.Select(r => sheet.GetRow(r).GetCell(2).StringCellValue));
                 }
+
+                new ExportExcel().CreateRecData(Enumerable.Repeat(form.tests[1], 600).ToList(), data);
+                using (FileStream file = File.OpenRead(data))
+                    Assert.Equal("52.0", new HSSFWorkbook(file).GetSheetAt(0).GetRow(600).GetCell(3).StringCellValue);
             });
         }
 
@@ -233,12 +239,24 @@ namespace Gloss.Tests
 
                 for (int i = 0; i < 40; i++)
                     Measure(0x02, 0x08, 0xFF, 0xFF, 0xFF, 0xFF);
-                PrintDocument document = (PrintDocument)typeof(PrintClass).GetField("printdocument", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form.CreatePrint());
+                Func<PrintClass, PrintDocument> documentOf = print => (PrintDocument)typeof(PrintClass).GetField("printdocument", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(print);
+                PrintDocument document = documentOf(form.CreatePrint());
                 PreviewPrintController preview = new PreviewPrintController();
                 document.PrintController = preview;
                 document.Print();
-
                 Assert.Equal(2, preview.GetPreviewPageInfo().Length);
+
+                // A smaller paper holds fewer rows, so the same 41 rows take a third page.
+                document.DefaultPageSettings.PaperSize = document.PrinterSettings.PaperSizes.Cast<PaperSize>().First(paper => paper.PaperName == "A5");
+                document.Print();
+                Assert.Equal(3, preview.GetPreviewPageInfo().Length);
+
+                PrintClass a5 = new PrintClass(new List<string[]>(), "", 16, 1, true, 0);
+                EventHandler close = (sender, e) => Application.OpenForms.OfType<PrintPreviewDialog>().ToList().ForEach(dialog => dialog.Close());
+                Application.Idle += close;
+                a5.print();
+                Application.Idle -= close;
+                Assert.Equal(new object[] { "A5", true }, new object[] { documentOf(a5).DefaultPageSettings.PaperSize.PaperName, documentOf(a5).DefaultPageSettings.Landscape });
             });
         }
     }
