@@ -23,8 +23,8 @@ namespace Gloss_Global
         private void GetSysPra()
         {
             string filepath = System.IO.Path.Combine(FileGlobal.StartupPath, "SysIni");
-            // One buffer is shared by every read; its capacity of 255 matches the fixed size that
-            // GetSysInitFile passes.
+            // One buffer is shared by every read; its capacity of 255 matches the size that every
+            // GetSysInitFile call below passes.
             StringBuilder sb = new StringBuilder(255);
             windowsApi initFile = new windowsApi();
             // Any failure, such as a non-numeric AutoTestSecond, stops loading at that key and is
@@ -36,9 +36,9 @@ namespace Gloss_Global
                     filepath = System.IO.Path.Combine(filepath, "config.ini");
                     if (System.IO.File.Exists(filepath))
                     {
-                        // Defaults passed in this branch are empty, so a key missing from an
-                        // existing file is added as empty even where the new-file branch writes
-                        // 10.0, 2.0 or 100.
+                        // Defaults passed in this branch are empty but for the auto-test keys, so a
+                        // key missing from an existing file is added as empty even where the
+                        // new-file branch writes 10.0.
                         FileGlobal.printInfo.Department_String = initFile.GetSysInitFile("Print", "Department", sb, 255, "", filepath);
                         FileGlobal.printInfo.FileNO_String = initFile.GetSysInitFile("Print", "FileNO", sb, 255, "", filepath);
                         FileGlobal.printInfo.OperatorR_String = initFile.GetSysInitFile("Print", "OperatorR", sb, 255, "", filepath);
@@ -61,9 +61,9 @@ namespace Gloss_Global
                         FileGlobal.selectionOfSample.Degree85 = GlobalHelper.GetValueFromString(initFile.GetSysInitFile("Standard", "Degree85S", sb, 255, "", filepath));
                         FileGlobal.selectionOfSample.DateTime = initFile.GetSysInitFile("Standard", "DateTime", sb, 255, "", filepath);
                         // An empty or missing AutoTestSecond or AutoTestTimes in an existing file
-                        // makes Convert throw here, which aborts the rest of the load.
-                        FileGlobal.autoTestSecond = Convert.ToDouble(initFile.GetSysInitFile("Times", "AutoTestSecond", sb, 255, "", filepath));
-                        FileGlobal.autoTestTimes = Convert.ToInt32(initFile.GetSysInitFile("Times", "AutoTestTimes", sb, 255, "", filepath));
+                        // gets the new-file default, so the load goes on to the calibration keys.
+                        FileGlobal.autoTestSecond = Convert.ToDouble(initFile.GetSysInitFile("Times", "AutoTestSecond", sb, 255, "2.0", filepath));
+                        FileGlobal.autoTestTimes = Convert.ToInt32(initFile.GetSysInitFile("Times", "AutoTestTimes", sb, 255, "100", filepath));
 
                         // Calibration keys use a C suffix; empty values load as null.
                         FileGlobal.CalibrationValues.Degree20 = GlobalHelper.GetValueFromString(initFile.GetSysInitFile("Calibration", "Degree20C", sb, 255, "", filepath));

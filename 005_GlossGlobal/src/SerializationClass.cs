@@ -9,13 +9,12 @@ namespace Gloss_Global
     public class SerializationClass
     {
         /// <summary>
-        /// OpenWrite does not truncate, so a shorter list written over a longer file leaves old
-        /// bytes after the new data.
+        /// An existing file is emptied first, so no bytes of an older, longer list remain.
         /// </summary>
         public static void SerializationData(List<MeasurementParameters> lst, string fileName)
         {
             BinaryFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-            using (FileStream fs = System.IO.File.OpenWrite(fileName))
+            using (FileStream fs = System.IO.File.Create(fileName))
             {
                 formatter.Serialize(fs, lst);
             }

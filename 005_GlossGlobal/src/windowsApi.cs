@@ -22,9 +22,9 @@ namespace Gloss_Global
         /// </summary>
         public string GetSysInitFile(string section, string key, StringBuilder retval, int size, string val,string filePath)  
         {
-            // The size argument is ignored; 255 is always passed, so retval must hold at least 255
-            // characters or the native call can overrun it.
-            int i= GetPrivateProfileString(section, key, "", retval, 255, filePath);  
+            // size must not exceed retval's capacity; a longer stored value is cut to size - 1
+            // characters.
+            int i= GetPrivateProfileString(section, key, "", retval, size, filePath);  
             string s;  
             // Zero means no text was read, so an empty stored value is treated the same as a
             // missing key and overwritten with the default.

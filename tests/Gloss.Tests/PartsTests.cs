@@ -118,6 +118,9 @@ namespace Gloss.Tests
             Assert.Equal(7, FileGlobal.autoTestTimes);
             Assert.Null(FileGlobal.toleranceInfo.Degree20);
             Assert.Contains("Department=", Ini);
+
+            // A value longer than the buffer is cut to the size given, less one.
+            Assert.Equal("3", new windowsApi().GetSysInitFile("Times", "AutoTestSecond", new System.Text.StringBuilder(2), 2, "", Path.Combine(start, "SysIni", "config.ini")));
         }
     }
 }
