@@ -266,7 +266,8 @@ namespace MyControls
                     List<double?> lstVal = lst20.Where(val => val.HasValue).ToList();
                     if (lstVal.Count >= 1)
                     {
-                        maxValue = lstVal.Max();
+                        if (maxValue < lstVal.Max())
+                            maxValue = lstVal.Max();
                     }
                 }
             }
@@ -501,10 +502,12 @@ namespace MyControls
                                                     // The arrow cap is set only here, so the x-axis
                                                     // ticks drawn earlier with penAxis have no
                                                     // arrowheads.
-                                                    AdjustableArrowCap arrowCap = new AdjustableArrowCap(5, 5, false);
-                                                    penAxis.CustomEndCap = arrowCap;
-                                                    g.DrawLine(penAxis, zero, y);
-                                                    g.DrawLine(penAxis, zero, x);
+                                                    using (AdjustableArrowCap arrowCap = new AdjustableArrowCap(5, 5, false))
+                                                    {
+                                                        penAxis.CustomEndCap = arrowCap;
+                                                        g.DrawLine(penAxis, zero, y);
+                                                        g.DrawLine(penAxis, zero, x);
+                                                    }
                                                 }
                                             }
                                         }
