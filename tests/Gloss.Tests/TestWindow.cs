@@ -114,8 +114,8 @@ namespace Gloss.Tests
         }
 
         /// <summary>
-        /// Closes the port and stops its timer: CommPortDO.Opened is shared, so a timer left running
-        /// would read the next port's reused file number.
+        /// Closes the port and stops its timer, so none of its ticks runs while the next port is
+        /// open (CommPortDO.Opened is shared).
         /// </summary>
         public static void ClosePort(CommPortDO port)
         {
