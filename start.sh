@@ -6,7 +6,7 @@ cd "$(dirname "$0")"
 coproc METER { exec mono stubs/GlossMeter/bin/Debug/net48/GlossMeter.exe "$@"; }
 read -r port <&"${METER[0]}"
 echo "meter stand-in on $port"
-cd 002_WinFrmGloss/bin/Debug/net48
+cd WinFrm_Gloss/bin/Debug/net48
 if [ -n "$DISPLAY" ]; then mono WinFrm_Gloss.exe; else xvfb-run -a mono WinFrm_Gloss.exe; fi
 exec {METER[1]}>&-
 wait
