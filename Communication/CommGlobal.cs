@@ -8,6 +8,6 @@ namespace Communication
         /// <summary>
         /// May be null. The sender treats null as disconnected.
         /// </summary>
-        public static CommPortDO cpdq;//与仪器通讯的通讯类
+        public static CommPortDO instrumentPort;//与仪器通讯的通讯类
     }
 }

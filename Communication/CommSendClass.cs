@@ -9,18 +9,18 @@ namespace Communication
         {
             try
             {
-                if (CommGlobal.cpdq != null)
+                if (CommGlobal.instrumentPort != null)
                 {
                     // Only the exit command 0xC0 clears otherOrderFlg. Every other command sets
                     // it.
                     if (buff[3] == 0xc0)
                     {
-                        CommGlobal.cpdq.Write(buff, buff.Length);
+                        CommGlobal.instrumentPort.Write(buff, buff.Length);
                         Gloss_Global.FileGlobal.otherOrderFlg = false;
                     }
                     else
                     {
-                        CommGlobal.cpdq.Write(buff, buff.Length);
+                        CommGlobal.instrumentPort.Write(buff, buff.Length);
                         Gloss_Global.FileGlobal.otherOrderFlg = true;
                     }
                 }

@@ -7,10 +7,10 @@ namespace Communication
     {
         #region 记录遥测数据及发往遥测客户端
         /// <summary>
-        /// TcpCenterBuff holds the remainder that has not been consumed. It is prepended to the new
+        /// comCenterBuff holds the remainder that has not been consumed. It is prepended to the new
         /// bytes, and on return it holds the unparsed tail.
         /// </summary>
-        public static void CenterSwitch(byte[] tempBuff, int len, ref byte[] TcpCenterBuff)
+        public static void CenterSwitch(byte[] tempBuff, int len, ref byte[] comCenterBuff)
         {
             byte[] temp;
             int templength = 0;
@@ -18,14 +18,14 @@ namespace Communication
             try
             {
                 strlen = len;
-                temp = new byte[strlen + TcpCenterBuff.Length];
-                for (int i = 0; i < TcpCenterBuff.Length; i++)
+                temp = new byte[strlen + comCenterBuff.Length];
+                for (int i = 0; i < comCenterBuff.Length; i++)
                 {
-                    temp[i] = TcpCenterBuff[i];
+                    temp[i] = comCenterBuff[i];
                 }
                 for (int i = 0; i < strlen; i++)
                 {
-                    temp[TcpCenterBuff.Length + i] = tempBuff[i];
+                    temp[comCenterBuff.Length + i] = tempBuff[i];
                 }
             }
             catch
@@ -43,10 +43,10 @@ namespace Communication
                         {
                             if (templength > 0)
                             {
-                                TcpCenterBuff = new byte[templength];
+                                comCenterBuff = new byte[templength];
                                 for (int i = 0; i < templength; i++)
                                 {
-                                    TcpCenterBuff[i] = temp[i + j];
+                                    comCenterBuff[i] = temp[i + j];
                                 }
                             }
                             break;
@@ -62,15 +62,15 @@ namespace Communication
                             {
                                 if (templength > 0)
                                 {
-                                    TcpCenterBuff = new byte[templength];
+                                    comCenterBuff = new byte[templength];
                                     for (int i = 0; i < templength; i++)
                                     {
-                                        TcpCenterBuff[i] = temp[i + j];
+                                        comCenterBuff[i] = temp[i + j];
                                     }
                                 }
                                 else
                                 {
-                                    TcpCenterBuff = new byte[1];
+                                    comCenterBuff = new byte[1];
                                 }
                                 break;
                             }
@@ -88,11 +88,11 @@ namespace Communication
                                 // j lands on the frame's last byte, so the loop's j++ goes on
                                 // at the byte after the frame.
                                 j += (lenn - 1);
-                                // TcpCenterBuff is only reset when the data ends exactly here.
+                                // comCenterBuff is only reset when the data ends exactly here.
                                 // Otherwise the old remainder survives unless a later branch
                                 // replaces it.
                                 if (j+1== temp.Length)
-                                    TcpCenterBuff = new byte[1];
+                                    comCenterBuff = new byte[1];
                             }
                             else
                                 continue;
@@ -101,7 +101,7 @@ namespace Communication
             }
             catch
             {
-                TcpCenterBuff = new byte[1];
+                comCenterBuff = new byte[1];
             }
         }
         #endregion

@@ -109,11 +109,11 @@ namespace Gloss.DAL
         /// </summary>
         public static int DeleteMeasurementParm(string name)
         {
-            string sqlUpdate = "delete from T_StandardSample where sampleName=@sampleName";
+            string sqlDelete = "delete from T_StandardSample where sampleName=@sampleName";
             OleDbParameter[] parm = new OleDbParameter[]{
                 new OleDbParameter("@sampleName",name),
             };
-            return SqlHelper.ExecutNonQuery(sqlUpdate, parm);
+            return SqlHelper.ExecutNonQuery(sqlDelete, parm);
         }
         /// <summary>
         /// Null becomes DBNull because a parameter with a null value is not sent as SQL NULL.

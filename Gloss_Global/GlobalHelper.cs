@@ -18,7 +18,7 @@ namespace Gloss_Global
         /// <summary>
         /// Same as above, but null shows as "-", which GetValueFromString turns back into null.
         /// </summary>
-        public static string AllowNullToString2(double? value)
+        public static string AllowNullToDash(double? value)
         {
             if (value == null)
             {

@@ -30,7 +30,7 @@ namespace WinFrm_Gloss
         public ExportExcel()
         {
              workBook = new HSSFWorkbook();   
-             cellStyle = getTitle(15, 15);
+             cellStyle = GetCellStyle(15, 15);
         }
 
         public void CreateTestGrd(AxVSFlexGrid grd, string filePath)
@@ -141,7 +141,7 @@ namespace WinFrm_Gloss
             cell.SetCellValue(note);
         }
 
-        ICellStyle getTitle(short x, short y)
+        ICellStyle GetCellStyle(short x, short y)
         {
             // Every call makes a new style and font in the workbook, so it is called once per
             // workbook.

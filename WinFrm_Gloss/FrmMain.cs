@@ -195,11 +195,11 @@ namespace WinFrm_Gloss
             MyDelegateEvent.TrasferDataFromInstument -= FromInstrument;
             MyDelegateEvent.AddMPToUIGrd -= SetStandard;
             MyDelegateEvent.SetConnected = null;
-            if (CommGlobal.cpdq != null)
+            if (CommGlobal.instrumentPort != null)
             {
                 SendOrder(ProtocolType.BatteryExit);
-                CommGlobal.cpdq.Close();
-                CommGlobal.cpdq = null;
+                CommGlobal.instrumentPort.Close();
+                CommGlobal.instrumentPort = null;
             }
         }
 
@@ -217,7 +217,7 @@ namespace WinFrm_Gloss
             }
             try
             {
-                CommGlobal.cpdq = new CommPortDO(portName, 9600, 0, 0);
+                CommGlobal.instrumentPort = new CommPortDO(portName, 9600, 0, 0);
             }
             catch (Exception)
             {

@@ -140,77 +140,77 @@ namespace WinFrm_Gloss
         /// </summary>
         public String Page_Size(int n)
         {
-            String Page_Size = "";
+            String paperName = "";
             switch (n)
             {
-                case 1: Page_Size = "A5";
+                case 1: paperName = "A5";
                     PrintPageWidth = 583;
                     PrintPageHeight = 827;
                     break;
-                case 2: Page_Size = "A6";
+                case 2: paperName = "A6";
                     PrintPageWidth = 413;
                     PrintPageHeight = 583;
                     break;
-                case 3: Page_Size = "B5(ISO)";
+                case 3: paperName = "B5(ISO)";
                     PrintPageWidth = 693;
                     PrintPageHeight = 984;
                     break;
-                case 4: Page_Size = "B5(JIS)";
+                case 4: paperName = "B5(JIS)";
                     PrintPageWidth = 717;
                     PrintPageHeight = 1012;
                     break;
-                case 5: Page_Size = "Double Post Card";
+                case 5: paperName = "Double Post Card";
                     PrintPageWidth = 583;
                     PrintPageHeight = 787;
                     break;
-                case 6: Page_Size = "Envelope #10";
+                case 6: paperName = "Envelope #10";
                     PrintPageWidth = 412;
                     PrintPageHeight = 950;
                     break;
-                case 7: Page_Size = "Envelope B5";
+                case 7: paperName = "Envelope B5";
                     PrintPageWidth = 693;
                     PrintPageHeight = 984;
                     break;
-                case 8: Page_Size = "Envelope C5";
+                case 8: paperName = "Envelope C5";
                     PrintPageWidth = 638;
                     PrintPageHeight = 902;
                     break;
-                case 9: Page_Size = "Envelope DL";
+                case 9: paperName = "Envelope DL";
                     PrintPageWidth = 433;
                     PrintPageHeight = 866;
                     break;
-                case 10: Page_Size = "Envelope Monarch";
+                case 10: paperName = "Envelope Monarch";
                     PrintPageWidth = 387;
                     PrintPageHeight = 750;
                     break;
-                case 11: Page_Size = "ExeCutive";
+                case 11: paperName = "ExeCutive";
                     PrintPageWidth = 725;
                     PrintPageHeight = 1015;
                     break;
-                case 12: Page_Size = "Legal";
+                case 12: paperName = "Legal";
                     PrintPageWidth = 850;
                     PrintPageHeight = 1400;
                     break;
-                case 13: Page_Size = "Letter";
+                case 13: paperName = "Letter";
                     PrintPageWidth = 850;
                     PrintPageHeight = 1100;
                     break;
-                case 14: Page_Size = "Post Card";
+                case 14: paperName = "Post Card";
                     PrintPageWidth = 394;
                     PrintPageHeight = 583;
                     break;
-                case 15: Page_Size = "16K";
+                case 15: paperName = "16K";
                     PrintPageWidth = 775;
                     PrintPageHeight = 1075;
                     break;
-                case 16: Page_Size = "8.5x13";
+                case 16: paperName = "8.5x13";
                     PrintPageWidth = 850;
                     PrintPageHeight = 1300;
                     break;
                 default:
                     break;
             }
-            return Page_Size;
+            return paperName;
         }
 
         /// <summary>

@@ -97,12 +97,12 @@ namespace Gloss.Tests
 
                 using (Pty meter = new Pty())
                 {
-                    CommGlobal.cpdq = new CommPortDO(meter.Slave, 9600, 0, 0);
+                    CommGlobal.instrumentPort = new CommPortDO(meter.Slave, 9600, 0, 0);
                     FileGlobal.viewDataLST.Add(new MeasurementParameters());
                     Receive(Frame(0xA7, 0, 1, 0, 1));
                     Assert.Equal(AssemblyProtocolPC.AssemblyGeneralOrder(ProtocolType.DoMeasurement), meter.Read(5));
                     Assert.Empty(FileGlobal.viewDataLST);
-                    ClosePort(CommGlobal.cpdq);
+                    ClosePort(CommGlobal.instrumentPort);
                 }
                 byte[] date = { 0x07, 0xEA, 12, 1, 9, 30, 0 };
                 Receive(Frame(0xA6, new byte[] { 1, (byte)'S', (byte)'0', (byte)'0', (byte)'1', 0x01, 0xF4, 0xFF, 0xFF, 0x03, 0x84 }.Concat(date).Concat(new byte[] { 0 }).ToArray()),
@@ -129,10 +129,10 @@ namespace Gloss.Tests
 
                 using (Pty meter = new Pty())
                 {
-                    CommGlobal.cpdq = new CommPortDO(meter.Slave, 9600, 0, 0);
+                    CommGlobal.instrumentPort = new CommPortDO(meter.Slave, 9600, 0, 0);
                     form.WriteCalibration(new[] { "95.5", "", "99.8" });
                     Assert.Equal(new byte[] { 0x03, 0xBB, 0xFF, 0xFF, 0x03, 0xE6 }, meter.Read(11).Skip(4).Take(6));
-                    ClosePort(CommGlobal.cpdq);
+                    ClosePort(CommGlobal.instrumentPort);
                 }
                 Assert.Contains("[Calibration]\nDegree20C=95.5\nDegree60C=\nDegree85C=99.8", Ini);
 

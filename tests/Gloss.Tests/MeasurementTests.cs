@@ -48,7 +48,7 @@ namespace Gloss.Tests
                     try
                     {
                         form.Connect();
-                        CommPortDO port = CommGlobal.cpdq;
+                        CommPortDO port = CommGlobal.instrumentPort;
                         Assert.Equal(new byte[] { 0x5A, 0xA5, 0x05, 0xC1, 0x3A }, meter.Read(5));
                         meter.Write(Frame(0xA1, System.Text.Encoding.ASCII.GetBytes("WG75")));
                         meter.Read(1);
@@ -93,7 +93,7 @@ namespace Gloss.Tests
                 }
 
                 FileGlobal.PcConnectionSuccessfulFlag = true;
-                CommGlobal.cpdq = null;
+                CommGlobal.instrumentPort = null;
                 CommSendClass.SendOrderToInstrument(AssemblyProtocolPC.AssemblyMeasurement());
                 Assert.False(FileGlobal.PcConnectionSuccessfulFlag);
                 Assert.Equal(Text("PortConnectFail"), form.lblState.Text);
@@ -164,7 +164,7 @@ namespace Gloss.Tests
 
                 using (Pty meter = new Pty())
                 {
-                    CommGlobal.cpdq = new CommPortDO(meter.Slave, 9600, 0, 0);
+                    CommGlobal.instrumentPort = new CommPortDO(meter.Slave, 9600, 0, 0);
                     form.StartAutoMeasurement("0.1", "3");
                     byte[] sent = meter.Read(27);
                     Pump(300);
@@ -172,7 +172,7 @@ namespace Gloss.Tests
                     Assert.Equal(Enumerable.Repeat(AssemblyProtocolPC.AssemblyMeasurement(), 3).SelectMany(frame => frame), sent);
                     Assert.False(form.autoTimer.Enabled);
                     Assert.Contains("AutoTestSecond=0.1\nAutoTestTimes=3", Ini);
-                    ClosePort(CommGlobal.cpdq);
+                    ClosePort(CommGlobal.instrumentPort);
                 }
             });
         }
