@@ -87,8 +87,7 @@ namespace Communication
             {
                 // Values are sent in tenths, truncated. Example: 92.37 becomes 923, sent as 03 9B.
                 // Nulls are sent as FF FF.
-                var degree = (double?)degree20 * 10;
-                int degre20 = (int)degree.Value;
+                int degre20 = (int)(degree20.Value * 10);
                 buff[4] = (byte)(degre20 / 256);
                 buff[5] = (byte)(degre20 % 256);
             }
@@ -99,8 +98,7 @@ namespace Communication
             }
             else
             {
-                var degree = (double?)degree60 * 10;
-                int degre60 = (int)degree.Value;
+                int degre60 = (int)(degree60.Value * 10);
                 buff[6] = (byte)(degre60 / 256);
                 buff[7] = (byte)(degre60 % 256);
             }
@@ -111,8 +109,7 @@ namespace Communication
             }
             else
             {
-                var degree = (double?)degree85 * 10;
-                int degre85 = (int)degree.Value;
+                int degre85 = (int)(degree85.Value * 10);
                 buff[8] = (byte)(degre85 / 256);
                 buff[9] = (byte)(degre85 % 256);
             }

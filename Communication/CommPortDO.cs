@@ -27,7 +27,7 @@ namespace Communication
         public byte Parity = 0;   // 奇偶校验
         public byte StopBits = 0; // 停止位
         public int ReadTimeout = 10; // 读取超时
-        private int hComm = -1;// 串口设备句柄
+        private int hComm = INVALID_HANDLE_VALUE;// 串口设备句柄
         private struct COMMTIMEOUTS // 串口超时结构
         {
             public int ReadIntervalTimeout;// 读取超时
@@ -226,8 +226,7 @@ namespace Communication
             dcb.EvtChar = 0;                   //事件字符
             dcb.wReserved1 = 0;                 //此值必须为0
             //-----第四步：  参考　SetCommState() ----------
-            bool b = SetCommState(hComm, ref dcb);
-            if(!b)
+            if (!SetCommState(hComm, ref dcb))
             {
                 // The handle is released, so the port is free for the next Open.
                 CloseHandle(hComm);
@@ -289,7 +288,7 @@ namespace Communication
                 OVERLAPPED os = new OVERLAPPED();
                 //从指定的串口中读取信息流
                 int dwBytesRead = 0;
-                bool bReadStatus = ReadFile(hComm, buffer, NumBytes, ref dwBytesRead, ref os);
+                ReadFile(hComm, buffer, NumBytes, ref dwBytesRead, ref os);
                 temp = new byte[dwBytesRead];
                 Array.Copy(buffer, temp, dwBytesRead);
             }

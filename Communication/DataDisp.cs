@@ -14,16 +14,14 @@ namespace Communication
         {
             byte[] temp;
             int templength = 0;
-            int strlen = 0;
             try
             {
-                strlen = len;
-                temp = new byte[strlen + comCenterBuff.Length];
+                temp = new byte[len + comCenterBuff.Length];
                 for (int i = 0; i < comCenterBuff.Length; i++)
                 {
                     temp[i] = comCenterBuff[i];
                 }
-                for (int i = 0; i < strlen; i++)
+                for (int i = 0; i < len; i++)
                 {
                     temp[comCenterBuff.Length + i] = tempBuff[i];
                 }

@@ -64,13 +64,11 @@ namespace Gloss.DAL
         public static int? GetIDByName(string name)
         {
             string Sql = "select Uid from T_StandardSample where sampleName=@sampleName ";
-            int? result;
             OleDbParameter[] olp = new OleDbParameter[1];
             olp[0] = new OleDbParameter("@sampleName", name);
             // The cast needs the Uid column to come back as a boxed int; a wider numeric type
             // would throw here.
-            result = (int?)SqlHelper.ExecuteScalar(Sql, olp);
-            return result;
+            return (int?)SqlHelper.ExecuteScalar(Sql, olp);
         }
         //添加一条记录
         public static int AddMeasurementParm(MeasurementParameters mp)

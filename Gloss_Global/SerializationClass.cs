@@ -28,8 +28,7 @@ namespace Gloss_Global
             using (FileStream fs = File.OpenRead(fileName))
             {
                 // A stream that holds a different root type gives null here, not an exception.
-                List<MeasurementParameters> data = formatter.Deserialize(fs) as List<MeasurementParameters>;
-                return data;
+                return formatter.Deserialize(fs) as List<MeasurementParameters>;
             }
         }
 

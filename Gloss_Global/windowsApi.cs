@@ -48,8 +48,7 @@ namespace Gloss_Global
         public string WriteSysInitFile(string section, string key, string val, string filePath)  
         {  
             WritePrivateProfileString(section, key, val, filePath);  
-            string s = val.Trim();
-            return s;
+            return val.Trim();
         }  
     }  
   

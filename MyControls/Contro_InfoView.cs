@@ -160,15 +160,15 @@ namespace MyControls
                                 // Values all start 8 pixels right of the divider and are
                                 // left-aligned. A long value is not clipped to the row and can run
                                 // past the right border.
-                                float stxtX = (float)titleWidth +8;
+                                float stxtX = titleWidth + 8;
                                 // Vertical centring within row 0. For example lineSize 30 and text
                                 // height 19 give y = 1 + 5.5 = 6.5.
-                                float stxtY = 1f + (float)(lineSize - size.Height) / 2;
+                                float stxtY = 1 + (lineSize - size.Height) / 2;
 
                                 // Caption x = 1 + (titleWidth - width) / 2, which centres it. For
                                 // example titleWidth 100 and text width 60 give x = 21. A caption
                                 // wider than the column gets a negative offset and spills left.
-                                g.DrawString(Language.LanguageInit.GetNameFromKey("FileNo_String"), font, brush, (float)1f+(float)(titleWidth-size.Width)/2, stxtY);
+                                g.DrawString(Language.LanguageInit.GetNameFromKey("FileNo_String"), font, brush, 1 + (titleWidth - size.Width) / 2, stxtY);
                                 // Value properties may be null; the control does not replace them
                                 // with a placeholder.
                                 g.DrawString(FileNO, fontV, brush, stxtX, stxtY);
@@ -177,34 +177,34 @@ namespace MyControls
                                 // Each row repeats the same pattern and only changes the row index
                                 // k in 1 + lineSize * k.
                                 size = g.MeasureString(Language.LanguageInit.GetNameFromKey("UnitName_String"), font);
-                                stxtY = 1 + (float)lineSize + (float)(lineSize - size.Height) / 2;
+                                stxtY = 1 + lineSize + (lineSize - size.Height) / 2;
 
-                                g.DrawString(Language.LanguageInit.GetNameFromKey("UnitName_String"), font, brush, (float)1f + (float)(titleWidth - size.Width) / 2, stxtY);
+                                g.DrawString(Language.LanguageInit.GetNameFromKey("UnitName_String"), font, brush, 1 + (titleWidth - size.Width) / 2, stxtY);
                                 g.DrawString(CompanyTile, fontV, brush, stxtX,stxtY);
 
                                 size = g.MeasureString(Language.LanguageInit.GetNameFromKey("Department_String"), font);
-                                stxtY = 1 + (float)lineSize*2 + (float)(lineSize - size.Height) / 2;
+                                stxtY = 1 + lineSize * 2 + (lineSize - size.Height) / 2;
 
-                                g.DrawString(Language.LanguageInit.GetNameFromKey("Department_String"), font, brush, (float)1f + (float)(titleWidth - size.Width) / 2, stxtY);
+                                g.DrawString(Language.LanguageInit.GetNameFromKey("Department_String"), font, brush, 1 + (titleWidth - size.Width) / 2, stxtY);
                                 g.DrawString(Depart, fontV, brush, stxtX,stxtY);
 
                                 size = g.MeasureString(Language.LanguageInit.GetNameFromKey("Operator_String"), font);
-                                stxtY = 1 + (float)lineSize*3 + (float)(lineSize - size.Height) / 2;
+                                stxtY = 1 + lineSize * 3 + (lineSize - size.Height) / 2;
 
-                                g.DrawString(Language.LanguageInit.GetNameFromKey("Operator_String"), font, brush, (float)1f + (float)(titleWidth - size.Width) / 2, stxtY);
+                                g.DrawString(Language.LanguageInit.GetNameFromKey("Operator_String"), font, brush, 1 + (titleWidth - size.Width) / 2, stxtY);
                                 g.DrawString(Optor, fontV, brush, stxtX,stxtY);
 
                                 size = g.MeasureString(Language.LanguageInit.GetNameFromKey("ProductNo_String"), font);
-                                stxtY = 1 + (float)lineSize * 4 + (float)(lineSize - size.Height) / 2;
+                                stxtY = 1 + lineSize * 4 + (lineSize - size.Height) / 2;
 
-                                g.DrawString(Language.LanguageInit.GetNameFromKey("ProductNo_String"), font, brush, (float)1f + (float)(titleWidth - size.Width) / 2, stxtY);
+                                g.DrawString(Language.LanguageInit.GetNameFromKey("ProductNo_String"), font, brush, 1 + (titleWidth - size.Width) / 2, stxtY);
                                 g.DrawString(ProductNo, fontV, brush, stxtX,stxtY);
 
 
                                 size = g.MeasureString(Language.LanguageInit.GetNameFromKey("ProductName_String"), font);
-                                stxtY = 1 + (float)lineSize * 5 + (float)(lineSize - size.Height) / 2;
+                                stxtY = 1 + lineSize * 5 + (lineSize - size.Height) / 2;
 
-                                g.DrawString(Language.LanguageInit.GetNameFromKey("ProductName_String"), font, brush, (float)1f + (float)(titleWidth - size.Width) / 2, stxtY);
+                                g.DrawString(Language.LanguageInit.GetNameFromKey("ProductName_String"), font, brush, 1 + (titleWidth - size.Width) / 2, stxtY);
                                 g.DrawString(ProductsName, fontV, brush, stxtX,stxtY);
                             }
                         }

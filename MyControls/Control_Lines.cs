@@ -241,7 +241,7 @@ namespace MyControls
         {
             Point zero = new Point(marginLeft, this.Height - marginBottom);
             Point y = new Point(marginLeft, marginTop);
-            Point x = new Point(this.Width - marginLeft, this.Height - marginBottom);
+            Point x = new Point(this.Width - marginRight, this.Height - marginBottom);
 
             // The plot area leaves 60 pixels on the left and 120 in total on the right for the
             // legend. For example Width 600 gives widthAxi 420, and with XNumbers 15 gives
@@ -297,9 +297,8 @@ namespace MyControls
                 }
             }
 
-            int iMax = 0;
             // The cast truncates the fraction, so 199.7 becomes 199.
-            iMax = (int)maxValue.Value;
+            int iMax = (int)maxValue.Value;
             // Label step plus headroom. For example a maximum of 200 with YNumbers 4 gives perShow
             // 60, labels 60/120/180/240 and iMax 240. When the maximum is 0, iMax becomes 10 *
             // YNumbers, which keeps the divisor in GetPointF above zero.
@@ -352,7 +351,7 @@ namespace MyControls
 
                                                         // Labels are right-aligned 5 pixels left of the y
                                                         // axis and centred vertically on their grid line.
-                                                        g.DrawString(strV, font, brushLabel, (float)y.X - size.Width - 5, (float)(zero.Y - delta * (i + 1) - size.Height / 2));
+                                                        g.DrawString(strV, font, brushLabel, y.X - size.Width - 5, zero.Y - delta * (i + 1) - size.Height / 2);
                                                     }
                                                     // x positions are shared by the ticks, the names and
                                                     // all three series, so index i lines up everywhere.
@@ -362,8 +361,8 @@ namespace MyControls
                                                     int ptX = 0;
                                                     for (int i = 0; i < XNumbers; i++)
                                                     {
-                                                        ptX = (int)zero.X + deltacol * (i + 1);
-                                                        g.DrawLine(penAxis, ptX, (float)zero.Y, ptX, zero.Y + 3);
+                                                        ptX = zero.X + deltacol * (i + 1);
+                                                        g.DrawLine(penAxis, ptX, zero.Y, ptX, zero.Y + 3);
                                                         ptXs[i] = ptX;
                                                         if (LST_Name != null)
                                                         {
@@ -373,7 +372,7 @@ namespace MyControls
                                                             {
                                                                 strV = LST_Name[iStart + i];
                                                                 SizeF size = g.MeasureString(strV, font);
-                                                                g.DrawString(strV, font, brushLabel, (float)ptX - size.Width / 2, (float)(zero.Y + 6));
+                                                                g.DrawString(strV, font, brushLabel, ptX - size.Width / 2, zero.Y + 6);
                                                             }
                                                         }
                                                     }
@@ -447,7 +446,7 @@ namespace MyControls
                                                     // filled circle means the series is on and an
                                                     // outlined one means it is off.
                                                     g.DrawLine(pen20, Width - 90, 40, Width - 40, 40);
-                                                    g.FillEllipse(brush20, Width - 63, marginBottom, 4, 4);
+                                                    g.FillEllipse(brush20, Width - 63, 38, 4, 4);
 
                                                     g.DrawString( "20°", font, brushLabel, Width - 35, 30);
                                                     if (Flg20)
@@ -460,8 +459,7 @@ namespace MyControls
                                                     }
                                                     // The hit rectangle spans the circle, the sample
                                                     // line and part of the caption text.
-                                                    Rectangle rect20 = new Rectangle(Width - 100 - 5, 35, 65, 10);
-                                                    points20 = rect20;
+                                                    points20 = new Rectangle(Width - 100 - 5, 35, 65, 10);
 
                                                     g.DrawLine(pen60, Width - 90, 70, Width - 40, 70);
                                                     g.FillEllipse(brush60, Width - 63, 68, 4, 4);
@@ -480,8 +478,7 @@ namespace MyControls
                                                     {
                                                         g.DrawEllipse(pen60, Width - 100 - 5, 65, 10, 10);
                                                     }
-                                                    Rectangle rect60 = new Rectangle(Width - 100 - 5, 65, 65, 10);
-                                                    points60 = rect60;
+                                                    points60 = new Rectangle(Width - 100 - 5, 65, 65, 10);
 
                                                     g.DrawLine(pen85, Width - 90, 100, Width - 40, 100);
                                                     g.FillEllipse(brush85, Width - 63, 98, 4, 4);
@@ -495,8 +492,7 @@ namespace MyControls
                                                     {
                                                         g.DrawEllipse(pen85, Width - 100 - 5, 95, 10, 10);
                                                     }
-                                                    Rectangle rect85 = new Rectangle(Width - 100 - 5, 95, 65, 10);
-                                                    points85 = rect85;
+                                                    points85 = new Rectangle(Width - 100 - 5, 95, 65, 10);
 
 
                                                     // The arrow cap is set only here, so the x-axis

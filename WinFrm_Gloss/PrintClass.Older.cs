@@ -216,9 +216,7 @@ namespace WinFrm_Gloss
         /// </summary>
         int Alignment_Mode(int CellW, int StrW, int colW,int Ali)
         {
-            int StrL = 0;
-            StrL = colW + (CellW - StrW) / 2;
-            return StrL; 
+            return colW + (CellW - StrW) / 2;
         
         }
         
@@ -317,10 +315,10 @@ namespace WinFrm_Gloss
                 ypos += titlesize;
                 ypos += 10;
 
-                this.drawline(new Point(50, ypos), new Point(PrintPageWidth - 50, ypos), e.Graphics, 0);//分界线
+                this.drawline(new Point(this.leftmargin, ypos), new Point(PrintPageWidth - this.rightmargin, ypos), e.Graphics, 0);//分界线
                 ypos += 10;
 
-                big_w = PrintPageWidth - 100;
+                big_w = PrintPageWidth - this.leftmargin - this.rightmargin;
                 // The info block is split into eighths, with label 1, value 3, label 1 and value
                 // 3. For example, width 827 gives 727 / 8 = 90, so the vertical rules fall at left
                 // + 90, + 360 and + 450.
@@ -608,7 +606,7 @@ namespace WinFrm_Gloss
 
                 this.drawline(new Point(this.leftmargin, ypos), new Point(this.PrintPageWidth - this.rightmargin, ypos), e.Graphics, 0);//检案基本信息
                 ypos += 10;
-                big_w = PrintPageWidth - 100;
+                big_w = PrintPageWidth - this.leftmargin - this.rightmargin;
                 avg_Width = big_w / 8;
                 this.drawline(new Point(this.leftmargin, ypos), new Point(this.PrintPageWidth - this.rightmargin, ypos), e.Graphics, 0);//检案基本信息             
                 this.drawline(new Point(this.leftmargin, ypos), new Point(this.leftmargin, ypos + this.rowgap * 3), e.Graphics, 0);

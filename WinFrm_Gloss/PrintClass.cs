@@ -235,9 +235,7 @@ namespace WinFrm_Gloss
             // edge is colW. For example, colW 50, CellW 33 and StrW 20 give 50 + 13 / 2 = 56 after
             // integer division. Text wider than the cell starts left of the cell edge and
             // overflows both sides equally.
-            int rs = 0;
-            rs = colW + (CellW - StrW) / 2;
-            return rs;
+            return colW + (CellW - StrW) / 2;
         }
 
         /// <summary>
@@ -359,12 +357,12 @@ namespace WinFrm_Gloss
                 // titlesize only sets the gap below the title; the title font stays at 14 pt.
                 y += titlesize; //增加表逮到顶端的距离
                 y += 10;//打印按钮距离表条的距离
-                drawline(new System.Drawing.Point(50, y), new System.Drawing.Point(PrintPageWidth - 50, y), e.Graphics, 0);
+                drawline(new System.Drawing.Point(leftmargin, y), new System.Drawing.Point(PrintPageWidth - rightmargin, y), e.Graphics, 0);
                 y += 10;
 
                 // The information block is split into 8 equal units: label 1, value 3, label 1,
                 // value 3. On A4, (827 - 100) / 8 = 90 after integer division.
-                int tableWidth = PrintPageWidth - 100;//打印宽度-左右边距
+                int tableWidth = PrintPageWidth - leftmargin - rightmargin;//打印宽度-左右边距
                 int cellwidth = tableWidth / 8;//便于计算列宽
                 //import some global data
                 drawline(new System.Drawing.Point(leftmargin, y), new System.Drawing.Point(PrintPageWidth - rightmargin, y), e.Graphics, 0);
@@ -689,7 +687,7 @@ namespace WinFrm_Gloss
                 drawline(new System.Drawing.Point(leftmargin, y), new System.Drawing.Point(PrintPageWidth - rightmargin, y), e.Graphics, 0);
                 y += 10;
 
-                int tableWidth = PrintPageWidth - 100;//打印宽度-左右边距
+                int tableWidth = PrintPageWidth - leftmargin - rightmargin;//打印宽度-左右边距
                 int cellwidth = tableWidth / 8;
                 //import some global data
                 drawline(new System.Drawing.Point(leftmargin, y), new System.Drawing.Point(PrintPageWidth - rightmargin, y), e.Graphics, 0);
