@@ -16,7 +16,7 @@ using static Gloss.Tests.TestWindow;
 
 namespace Gloss.Tests
 {
-    /// <summary>The jobs of the measurement tab, through the main window.</summary>
+    /// <summary>The measurement tab, files, export and print, through the main window.</summary>
     public class MeasurementTests
     {
         /// <summary>Where Windows records the meter's USB serial device.</summary>
